@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using Microsoft.BDD.Workbench;
 using EvteTo.BDD.TaskAction.common;
 using EvteTo.BDD.TaskAction.Properties;
+using Message = EvteTo.BDD.TaskAction.Properties.Message;
 using EvteTo.BDD.TaskAction.model;
 
 namespace EvteTo.BDD.TaskAction.forms
@@ -154,10 +155,6 @@ namespace EvteTo.BDD.TaskAction.forms
             }
 
             CommonUtil.PrintVersionInfo(this.verLabel, _productName, _currentVersion);
-            this.addressTextBox.DataBindings.Add("Text", this._config, "Address", true, DataSourceUpdateMode.OnPropertyChanged);
-            this.portTextBox.DataBindings.Add("Text", this._config, "Port", true, DataSourceUpdateMode.OnPropertyChanged);
-            this.disableSSLCertiValidationCheckBox.DataBindings.Add("Checked", this._config, "DisableCertificateValidation", true, DataSourceUpdateMode.OnPropertyChanged);
-
             // 443 is only a default. A non-empty saved PORT below replaces it.
             this._config.Port = "443";
             if (!string.IsNullOrEmpty(PropertyManager["IP"].StringValue))
@@ -174,6 +171,10 @@ namespace EvteTo.BDD.TaskAction.forms
                 // it on, and an empty value keeps the checkbox default (unticked).
                 this._config.DisableCertificateValidation = "0".Equals(PropertyManager["EnforceSSLCertificateValidation"].StringValue);
             }
+            // AppVolumesAgent raises no change notice, so the bindings are added once the values are set.
+            this.addressTextBox.DataBindings.Add("Text", this._config, "Address", true, DataSourceUpdateMode.OnPropertyChanged);
+            this.portTextBox.DataBindings.Add("Text", this._config, "Port", true, DataSourceUpdateMode.OnPropertyChanged);
+            this.disableSSLCertiValidationCheckBox.DataBindings.Add("Checked", this._config, "DisableCertificateValidation", true, DataSourceUpdateMode.OnPropertyChanged);
         }
 		
 		/// <summary>

@@ -8,6 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 using EvteTo.BDD.TaskAction.common;
 using EvteTo.BDD.TaskAction.Properties;
+using Message = EvteTo.BDD.TaskAction.Properties.Message;
 
 namespace EvteTo.BDD.TaskAction.forms
 {

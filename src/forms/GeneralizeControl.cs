@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Windows.Forms;
 using EvteTo.BDD.TaskAction.common;
 using EvteTo.BDD.TaskAction.Properties;
+using Message = EvteTo.BDD.TaskAction.Properties.Message;
 using System.Management.Automation;
 using System.IO;
 using Microsoft.BDD.Workbench;

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using EvteTo.BDD.TaskAction.common;
 using System.ComponentModel;
 using EvteTo.BDD.TaskAction.Properties;
+using Message = EvteTo.BDD.TaskAction.Properties.Message;
 using EvteTo.BDD.TaskAction.model;
 using System.Threading;
 using System.Diagnostics;
