@@ -27,10 +27,10 @@ namespace Microsoft.BDD.Workbench
 
         public string StringValue
         {
-            get { return (_step.SelectSingleNode("defaultVarList/variable[@name='" + _name + "']")?.InnerText) ?? string.Empty; }
+            get { return Variable()?.InnerText ?? string.Empty; }
             set
             {
-                var variable = (XmlElement)_step.SelectSingleNode("defaultVarList/variable[@name='" + _name + "']");
+                var variable = Variable();
                 if (variable == null)
                 {
                     var list = _step["defaultVarList"] ?? (XmlElement)_step.PrependChild(_step.OwnerDocument.CreateElement("defaultVarList"));
@@ -40,6 +40,11 @@ namespace Microsoft.BDD.Workbench
                 }
                 variable.InnerText = value ?? string.Empty;
             }
+        }
+
+        private XmlElement Variable()
+        {
+            return (XmlElement)_step.SelectSingleNode("defaultVarList/variable[@name='" + _name + "']");
         }
 
         public bool BooleanValue
@@ -84,8 +89,6 @@ namespace Microsoft.BDD.Workbench
 
         public bool Initialized { get; set; }
 
-        public bool Dirty { get; private set; }
-
         public TaskSequencePropertyManager PropertyManager { get; }
 
         /// <summary>What the host calls on OK: true when the page's values were saved.</summary>
@@ -105,7 +108,6 @@ namespace Microsoft.BDD.Workbench
             var step = (XmlElement)_pageData.currentNode;
             step.SetAttribute("name", txtParentActionName.Text);
             step.SetAttribute("description", txtParentActionDescription.Text);
-            Dirty = false;
             return true;
         }
 
@@ -125,9 +127,9 @@ namespace Microsoft.BDD.Workbench
             }
         }
 
+        /// <summary>The example host asks nothing about unsaved changes, so the flag is not kept.</summary>
         public void SetDirtyFlag(bool dirty)
         {
-            Dirty = dirty;
         }
     }
 }
