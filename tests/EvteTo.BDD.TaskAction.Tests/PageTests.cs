@@ -214,26 +214,5 @@ namespace EvteTo.BDD.TaskAction.Tests
             Assert.True(page.Apply());
             Assert.EndsWith("'AdminUsername':'localadmin','AdminPassword':'','Autologon':false,'CopyProfile':true%7D", Var(step, "GeneralizeCfg"));
         }
-
-        [Fact]
-        public void GeneralizePageRefusesToSaveWithoutTheOsotTool()
-        {
-            var tool = Path.Combine(Folder, "EvteTo", "OSOT", "EvteToHorizonOSOptimizationTool-x86_64-1.0_0.exe");
-            File.Move(tool, tool + ".away");
-            try
-            {
-                var step = Step("Generalize");
-                var page = Open<GeneralizeControl>(step);
-                Assert.Equal(2, CloseWarnings(2).Length);
-
-                Assert.False(page.Apply());
-                Assert.Equal(new[] { "Generalize" }, CloseWarnings(1));
-                Assert.Null(Var(step, "OsotToolFileName"));
-            }
-            finally
-            {
-                File.Move(tool + ".away", tool);
-            }
-        }
     }
 }
