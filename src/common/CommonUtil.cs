@@ -208,7 +208,7 @@ namespace EvteTo.BDD.TaskAction.common
             foreach (var localExePath in localExeFiles)
             {
                 var installerVersionInfo = FileVersionInfo.GetVersionInfo(localExePath);
-                if (installerVersionInfo.ProductName.Equals(expectedProductName) && installerVersionInfo.CompanyName.Equals(companyName))
+                if (expectedProductName.Equals(installerVersionInfo.ProductName) && companyName.Equals(installerVersionInfo.CompanyName))
                 {
                     // An empty productVersion accepts any version; otherwise the version must
                     // start with it.
@@ -361,7 +361,7 @@ namespace EvteTo.BDD.TaskAction.common
         {
             // extract msi from installer exe file.
             var arguments = string.Format("/C \"\"{0}\" /x\"", exePath);
-            var proc = new Process
+            using (var proc = new Process
             {
                 StartInfo =
                 {
@@ -369,9 +369,11 @@ namespace EvteTo.BDD.TaskAction.common
                     FileName = "CMD.exe",
                     WindowStyle = ProcessWindowStyle.Hidden
                 }
-            };
-            proc.Start();
-            proc.WaitForExit();
+            })
+            {
+                proc.Start();
+                proc.WaitForExit();
+            }
 
             // find extracted msi path in temporary folder.
             var finished = true;
@@ -418,7 +420,7 @@ namespace EvteTo.BDD.TaskAction.common
             try
             {
                 var arguments = string.Format("/C \"\"{0}\" /s /x\"", exePath);
-                var proc = new Process
+                using (var proc = new Process
                 {
                     StartInfo =
                     {
@@ -426,10 +428,12 @@ namespace EvteTo.BDD.TaskAction.common
                         FileName = "CMD.exe",
                         WindowStyle = ProcessWindowStyle.Hidden
                     }
-                };
-                // Start the process with the / C parameter
-                proc.Start();
-                proc.WaitForExit();
+                })
+                {
+                    // Start the process with the / C parameter
+                    proc.Start();
+                    proc.WaitForExit();
+                }
 
                 string extractFolderPath = null;
 
@@ -444,13 +448,23 @@ namespace EvteTo.BDD.TaskAction.common
                 }
 
                 // Use powershell to overwrite original xcopy method which sometimes keep failed.
-                var runspace = RunspaceFactory.CreateRunspace();
-                runspace.Open();
-                Pipeline pipeline = runspace.CreatePipeline();
-                // Single quotes are doubled because both paths sit inside PowerShell single-quoted
-                // strings. If no folder was found, the source is an empty string.
-                pipeline.Commands.AddScript(string.Format("copy '{0}' '{1}' -force -recurse", (extractFolderPath ?? string.Empty).Replace("'", "''"), Path.Combine(DeploymentShareFolder.EvteToTools, "msi\\").Replace("'", "''")));
-                pipeline.Invoke();
+                using (var runspace = RunspaceFactory.CreateRunspace())
+                {
+                    runspace.Open();
+                    using (Pipeline pipeline = runspace.CreatePipeline())
+                    {
+                        // Single quotes are doubled because both paths sit inside PowerShell
+                        // single-quoted strings. If no folder was found, the source is an empty
+                        // string and the copy fails.
+                        pipeline.Commands.AddScript(string.Format("copy '{0}' '{1}' -force -recurse", (extractFolderPath ?? string.Empty).Replace("'", "''"), Path.Combine(DeploymentShareFolder.EvteToTools, "msi\\").Replace("'", "''")));
+                        pipeline.Invoke();
+                        // A failed copy is written to the error stream, not thrown.
+                        if (pipeline.Error.Count > 0)
+                        {
+                            throw new Exception(pipeline.Error.Read().ToString());
+                        }
+                    }
+                }
             }
             catch (Exception e)
             {

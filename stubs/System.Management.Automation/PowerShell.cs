@@ -238,13 +238,40 @@ namespace System.Management.Automation.Runspaces
         }
     }
 
-    public class Pipeline
+    public class PipelineReader<T>
+    {
+        internal readonly Queue<T> Items = new Queue<T>();
+
+        public int Count => Items.Count;
+
+        public T Read()
+        {
+            return Items.Dequeue();
+        }
+    }
+
+    public class Pipeline : IDisposable
     {
         public CommandCollection Commands { get; } = new CommandCollection();
 
+        /// <summary>The script's errors: as in PowerShell, a failing command is written here and Invoke returns.</summary>
+        public PipelineReader<object> Error { get; } = new PipelineReader<object>();
+
         public Collection<PSObject> Invoke()
         {
-            return PowerShell.Run(Commands.Scripts);
+            try
+            {
+                return PowerShell.Run(Commands.Scripts);
+            }
+            catch (RuntimeException e)
+            {
+                Error.Items.Enqueue(e.Message);
+                return new Collection<PSObject>();
+            }
+        }
+
+        public void Dispose()
+        {
         }
     }
 }

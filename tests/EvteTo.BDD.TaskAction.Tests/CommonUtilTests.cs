@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Windows.Forms;
 using EvteTo.BDD.TaskAction.common;
@@ -73,6 +74,24 @@ namespace EvteTo.BDD.TaskAction.Tests
         public void ValidateOsPasswordNeedsEightCharactersOfThreeClasses(string password, bool valid)
         {
             Assert.Equal(valid, CommonUtil.ValidateOsPassword(password));
+        }
+
+        [Fact]
+        public void ExtractEvteToToolsMsiFailsWhenTheInstallerExtractedNothing()
+        {
+            CommonUtil.DeploymentPath = Folder;
+            var temp = Environment.GetEnvironmentVariable("temp");
+            Environment.SetEnvironmentVariable("temp", Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(Folder), "empty-temp")).FullName);
+            try
+            {
+                // The OSOT tool takes /s /x but extracts nothing, so the copy has no source.
+                var error = Assert.Throws<Exception>(() => CommonUtil.ExtractEvteToToolsMsi(Path.Combine(Folder, "EvteTo", "OSOT", "EvteToHorizonOSOptimizationTool-x86_64-1.0_0.exe")));
+                Assert.StartsWith("Failed to extract EvteTo Tools installer.", error.Message);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("temp", temp);
+            }
         }
 
         [Fact]
