@@ -109,7 +109,7 @@ namespace EvteTo.BDD.TaskAction.forms
                 return false;
             }
 
-            // Validation runs on the trimmed text box value, not on _config.
+            // Validation runs on the trimmed text box value, and the trimmed value is saved.
             if (!CommonUtil.ValidateFQDN(this.addressTextBox.Text.Trim()))
             {
                 CommonUtil.ShowMessageBox(Message.InvalidAddress, this.txtParentActionName.Text);
@@ -127,8 +127,8 @@ namespace EvteTo.BDD.TaskAction.forms
             // Only the file name is stored, not the full path of the installer found in the
             // deployment share.
             this.PropertyManager["Installer"].StringValue = Path.GetFileName(this._installer);
-            this.PropertyManager["IP"].StringValue = this._config.Address;
-            this.PropertyManager["PORT"].StringValue = this._config.Port;
+            this.PropertyManager["IP"].StringValue = this._config.Address.Trim();
+            this.PropertyManager["PORT"].StringValue = this._config.Port.Trim();
             // The stored property has the inverse sense of the checkbox: a ticked "disable" box
             // saves "0" and an unticked one saves "1".
             this.PropertyManager["EnforceSSLCertificateValidation"].StringValue = this._config.DisableCertificateValidation ? "0" : "1";

@@ -176,6 +176,8 @@ namespace EvteTo.BDD.TaskAction.forms
                     CommonUtil.LoadLastCheckboxSelection(features, deviceDriverGroupBox.Controls);
                     CommonUtil.LoadLastCheckboxSelection(features, vmciGroupBox.Controls);
                     CommonUtil.LoadLastCheckboxSelection(features, toolboxGroupBox.Controls);
+                    // Restoring the saved choices is no edit of the user's.
+                    SetDirtyFlag(false);
                 }
             }
             catch (Exception ex)
@@ -217,7 +219,7 @@ namespace EvteTo.BDD.TaskAction.forms
                         Name = element.Code
                     };
 
-                    System.Windows.Forms.ToolTip ToolTip1 = new System.Windows.Forms.ToolTip();
+                    System.Windows.Forms.ToolTip ToolTip1 = new System.Windows.Forms.ToolTip(components);
                     string featureDescription = localization.GetFeatureDescription(element.Parent, element.Code) ?? element.Description ?? "";
                     ToolTip1.SetToolTip(checkBox, featureDescription);
 
@@ -284,6 +286,7 @@ namespace EvteTo.BDD.TaskAction.forms
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EvteToToolsControl));
             this.deviceDriverGroupBox = new System.Windows.Forms.GroupBox();
             this.vmciGroupBox = new System.Windows.Forms.GroupBox();

@@ -190,6 +190,9 @@ namespace EvteTo.BDD.TaskAction.forms
             if (!CommonUtil.ValidateOsUserName(adminUserName.Text.Trim()))
             {
                 CommonUtil.ShowMessageBox(Message.InvalidAdminUsername, txtParentActionName.Text);
+                errorControl = null;
+                showError = false;
+                return false;
             }
 
             string template = "{{'TimeZone':'{0}','InputLocale':'{1}','SystemLocale':'{2}','AdminUsername':'{3}','AdminPassword':'{4}'," +
@@ -206,12 +209,13 @@ namespace EvteTo.BDD.TaskAction.forms
             PropertyManager["Autologon"].BooleanValue = autologonCheckbox.Checked;
             PropertyManager["CopyProfile"].BooleanValue = copyProfileCheckBox.Checked;
 
+            // The name and password are quoted values: a backslash or single quote in them is escaped.
             string paramCfg = string.Format(template,
                     PropertyManager["TimeZone"].StringValue,
                     PropertyManager["InputLocale"].StringValue,
                     PropertyManager["SystemLocale"].StringValue,
-                    PropertyManager["AdminUsername"].StringValue,
-                    PropertyManager["AdminPassword"].StringValue,
+                    PropertyManager["AdminUsername"].StringValue.Replace("\\", "\\\\").Replace("'", "\\'"),
+                    PropertyManager["AdminPassword"].StringValue.Replace("\\", "\\\\").Replace("'", "\\'"),
                     PropertyManager["Autologon"].BooleanValue.ToString().ToLower(),
                     PropertyManager["CopyProfile"].BooleanValue.ToString().ToLower());
             string disableAVArgs = IsDisableAntivirusInFirstLogon() ? "-DisableAntivirus" : string.Empty;

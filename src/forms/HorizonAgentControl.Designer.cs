@@ -15,6 +15,7 @@ namespace EvteTo.BDD.TaskAction.forms
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(HorizonAgentControl));
             this.ipVerComboBox = new System.Windows.Forms.ComboBox();
             this.ipVerLabel = new System.Windows.Forms.Label();

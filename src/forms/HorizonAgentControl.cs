@@ -197,6 +197,8 @@ namespace EvteTo.BDD.TaskAction.forms
 
             uncPathRedirCheckBox.Checked = ("1" == PropertyManager["UNCPathRedirection"]?.StringValue);
             urlContentRedirCheckBox.Checked = ("1" == PropertyManager["URLContentRedirection"]?.StringValue);
+            // Drawing the page and restoring the saved choices is no edit of the user's.
+            SetDirtyFlag(false);
 
         }
 
@@ -246,7 +248,7 @@ namespace EvteTo.BDD.TaskAction.forms
                 noUseableCheckBox.Height = noUseableCheckBox.Text.Length >= 60 ? 34 : 20;
                 noUseableCheckBox.Name = item.Code;
                 noUseableCheckBox.AutoSize = false;
-                var tp = new ToolTip();
+                var tp = new ToolTip(components);
                 var description = translate.GetFeatureDescription(item.Parent, item.Code);
                 tp.SetToolTip(noUseableCheckBox, description??item.Description??"");
                 // Core is shown but cannot be unticked. Its checked state still comes from the

@@ -188,31 +188,37 @@ namespace EvteTo.BDD.TaskAction.Tests
             Assert.Contains(timeZones.Items.Cast<common.ComboBoxItem>(), item => item.ItemValue == "Europe/Berlin");
             timeZones.SelectedValue = "Europe/Berlin";
             Find<ComboBox>(page, "inputLocaleComboBox").SelectedValue = "de-DE";
-            Find<MaskedTextBox>(page, "adminPassword").Text = "Secret123";
+            Find<MaskedTextBox>(page, "adminPassword").Text = "Secret'12\\3";
+            var userName = Find<TextBox>(page, "adminUserName");
+            userName.Text = "domain\\administrator";
+            Assert.False(page.Apply());
+            Assert.Equal(new[] { "Generalize" }, CloseWarnings(1));
+            Assert.Null(Var(step, "GeneralizeCfg"));
 
+            userName.Text = "administrator";
             Assert.True(page.Apply());
             Assert.Equal("Europe/Berlin", Var(step, "TimeZone"));
             Assert.Equal("de-DE", Var(step, "InputLocale"));
             Assert.Equal("administrator", Var(step, "AdminUsername"));
             Assert.Equal("true", Var(step, "Autologon"));
             Assert.Equal("-mdtg %7B'TimeZone':'Europe/Berlin','InputLocale':'de-DE','SystemLocale':'" + Var(step, "SystemLocale") +
-                "','AdminUsername':'administrator','AdminPassword':'Secret123','Autologon':true,'CopyProfile':true%7D -DisableAntivirus", Var(step, "GeneralizeCfg"));
+                "','AdminUsername':'administrator','AdminPassword':'Secret%5C'12%5C%5C3','Autologon':true,'CopyProfile':true%7D -DisableAntivirus", Var(step, "GeneralizeCfg"));
             Assert.Equal("EvteToHorizonOSOptimizationTool-x86_64-1.0_0.exe", Var(step, "OsotToolFileName"));
         }
 
         [Fact]
         public void GeneralizePageRestoresItsChoicesAndKeepsAntivirusWhenNoStepDisablesIt()
         {
-            var step = Step("Generalize", "<variable name='InputLocale'>fr-FR</variable><variable name='AdminUsername'>localadmin</variable>" +
+            var step = Step("Generalize", "<variable name='InputLocale'>fr-FR</variable><variable name='AdminUsername'>local'admin</variable>" +
                 "<variable name='Autologon'>false</variable><variable name='CopyProfile'>true</variable>");
             step.OwnerDocument.SelectSingleNode("//variable[@name='SecurityCfg']").InnerText = "-antivirus enable";
             var page = Open<GeneralizeControl>(step);
 
             Assert.Equal("fr-FR", Find<ComboBox>(page, "inputLocaleComboBox").SelectedValue);
-            Assert.Equal("localadmin", Find<TextBox>(page, "adminUserName").Text);
+            Assert.Equal("local'admin", Find<TextBox>(page, "adminUserName").Text);
             Assert.False(Find<CheckBox>(page, "autologonCheckbox").Checked);
             Assert.True(page.Apply());
-            Assert.EndsWith("'AdminUsername':'localadmin','AdminPassword':'','Autologon':false,'CopyProfile':true%7D", Var(step, "GeneralizeCfg"));
+            Assert.EndsWith("'AdminUsername':'local%5C'admin','AdminPassword':'','Autologon':false,'CopyProfile':true%7D", Var(step, "GeneralizeCfg"));
         }
     }
 }
