@@ -87,15 +87,15 @@ namespace EvteTo.BDD.TaskAction.common
             // Both sides are wrapped in commas so that whole tags match. For example, "A,B"
             // becomes ",A,B,", which contains ",A," but not ",AB,".
             string loadedCheckboxList = "," + feature + ",";
-            foreach (var i in gbControl)
+            foreach (CheckBox checkBox in gbControl)
             {
-                if (loadedCheckboxList.Contains("," + ((Control)i).Tag + ","))
+                if (loadedCheckboxList.Contains("," + checkBox.Tag + ","))
                 {
-                    ((CheckBox)i).Checked = true;
+                    checkBox.Checked = true;
                     continue;
                 }
 
-                ((CheckBox)i).Checked = false;
+                checkBox.Checked = false;
             }
         }
 
@@ -107,11 +107,11 @@ namespace EvteTo.BDD.TaskAction.common
         {
             if (!String.IsNullOrEmpty(value))
             {
-                foreach (var i in cb.Items)
+                foreach (ComboBoxItem item in cb.Items)
                 {
-                    if (((ComboBoxItem)i).ItemValue.Equals(value))
+                    if (item.ItemValue.Equals(value))
                     {
-                        cb.SelectedItem = i;
+                        cb.SelectedItem = item;
                     }
                 }
             }
@@ -124,11 +124,11 @@ namespace EvteTo.BDD.TaskAction.common
         {
             if (!String.IsNullOrEmpty(value))
             {
-                foreach (var i in cb.Items)
+                foreach (ComboBoxItem item in cb.Items)
                 {
-                    if (((ComboBoxItem)i).DisplayText.Equals(value))
+                    if (item.DisplayText.Equals(value))
                     {
-                        cb.SelectedItem = i;
+                        cb.SelectedItem = item;
                     }
                 }
             }
@@ -140,11 +140,11 @@ namespace EvteTo.BDD.TaskAction.common
             var loadedValue = pManager[pName].StringValue;
             if (!String.IsNullOrEmpty(loadedValue))
             {
-                foreach (var i in cb.Items)
+                foreach (ComboBoxItem item in cb.Items)
                 {
-                    if (((ComboBoxItem)i).ItemValue.Equals(loadedValue))
+                    if (item.ItemValue.Equals(loadedValue))
                     {
-                        cb.SelectedItem = i;
+                        cb.SelectedItem = item;
                     }
                 }
             }
@@ -175,8 +175,8 @@ namespace EvteTo.BDD.TaskAction.common
             try
             {
                 var fileVersion = Assembly.GetExecutingAssembly().GetName().Version;
-                var archi = Environment.Is64BitOperatingSystem ? "x86_64" : "x86";
-                return string.Format("{0}-{1}-{2}.{3}_{4}.exe", "EvteToHorizonOSOptimizationTool", archi, fileVersion.Major, fileVersion.Minor, fileVersion.Revision);
+                var architecture = Environment.Is64BitOperatingSystem ? "x86_64" : "x86";
+                return string.Format("{0}-{1}-{2}.{3}_{4}.exe", "EvteToHorizonOSOptimizationTool", architecture, fileVersion.Major, fileVersion.Minor, fileVersion.Revision);
             }
             catch (Exception)
             {
@@ -229,8 +229,7 @@ namespace EvteTo.BDD.TaskAction.common
 
         public static void PrintVersionInfo(Label label, string productName, string version)
         {
-            var prefix = Message.VerLabelPrefix;
-            label.Text = prefix + " " + productName + " " + version;
+            label.Text = Message.VerLabelPrefix + " " + productName + " " + version;
         }
 
         /// <summary>
@@ -300,11 +299,11 @@ namespace EvteTo.BDD.TaskAction.common
             // "A,C". This is the format LoadLastCheckboxSelection reads back. Returns null when
             // nothing is checked.
             StringBuilder sb = new StringBuilder();
-            foreach (var checkbox in groupBox.Controls)
+            foreach (var control in groupBox.Controls)
             {
-                if (checkbox is CheckBox && (checkbox as CheckBox).Checked)
+                if (control is CheckBox checkBox && checkBox.Checked)
                 {
-                    sb.Append(",").Append((checkbox as CheckBox).Tag);
+                    sb.Append(",").Append(checkBox.Tag);
                 }
             }
             return sb.ToString().Length > 0 ? sb.ToString().Substring(1) : null;
@@ -376,10 +375,10 @@ namespace EvteTo.BDD.TaskAction.common
             }
 
             // find extracted msi path in temporary folder.
-            var finished = true;
+            var searching = true;
             // This loop has no time limit; it returns only once a matching Explorer window has
             // been found.
-            while (finished)
+            while (searching)
             {
                 // ReSharper disable once SuspiciousTypeConversion.Global
                 var shellWindows = new SHDocVw.ShellWindows();
@@ -396,7 +395,7 @@ namespace EvteTo.BDD.TaskAction.common
                         {
                             DirectoryCopy(localPath, DeploymentShareFolder.HorizonAgent + "\\msi\\", true);
                             CloseWindow(new IntPtr(window.HWND));
-                            finished = false;
+                            searching = false;
                             break;
                         }
                     }
@@ -438,13 +437,13 @@ namespace EvteTo.BDD.TaskAction.common
                 string extractFolderPath = null;
 
                 // A missing TEMP variable throws here, and the catch below rewraps it.
-                var t = new DirectoryInfo(Environment.GetEnvironmentVariable("temp") ?? throw new InvalidOperationException());
+                var tempFolder = new DirectoryInfo(Environment.GetEnvironmentVariable("temp") ?? throw new InvalidOperationException());
                 // The most recently written matching folder is taken to be the one from this
                 // extraction.
-                var orderedEnough = t.GetDirectories().Where(p => p.Name.EndsWith("}~setup")).OrderByDescending(p => p.LastWriteTime).ToArray();
-                if (orderedEnough.Length > 0)
+                var setupFolders = tempFolder.GetDirectories().Where(p => p.Name.EndsWith("}~setup")).OrderByDescending(p => p.LastWriteTime).ToArray();
+                if (setupFolders.Length > 0)
                 {
-                    extractFolderPath = orderedEnough[0].FullName;
+                    extractFolderPath = setupFolders[0].FullName;
                 }
 
                 // Use powershell to overwrite original xcopy method which sometimes keep failed.
@@ -526,8 +525,8 @@ namespace EvteTo.BDD.TaskAction.common
             {
                 return false;
             }
-            var rege = new Regex(@"[""\\/\[\]:;|=,+*?<>]", RegexOptions.Singleline);
-            if (rege.IsMatch(username))
+            var invalidCharacters = new Regex(@"[""\\/\[\]:;|=,+*?<>]", RegexOptions.Singleline);
+            if (invalidCharacters.IsMatch(username))
             {
                 return false;
             }
@@ -543,8 +542,8 @@ namespace EvteTo.BDD.TaskAction.common
         {
             if (!String.IsNullOrEmpty(password.Trim()))
             {
-                var r = new Regex("^(?=.*[a-z])(?=.*[A-Z])(?=.*\\d).{8,120}$");
-                if (r.IsMatch(password) == false)
+                var passwordRule = new Regex("^(?=.*[a-z])(?=.*[A-Z])(?=.*\\d).{8,120}$");
+                if (passwordRule.IsMatch(password) == false)
                 {
                     return false;
                 }
@@ -584,12 +583,12 @@ namespace EvteTo.BDD.TaskAction.common
                 // Swapping syswow64 for sysnative makes a 32-bit host start 64-bit PowerShell.
                 applicationFilePath = applicationFilePath.ToLowerInvariant().Replace("\\syswow64\\", "\\sysnative\\");
                 ppi.Process.StartInfo.FileName = applicationFilePath;
-                using (var runspacex86 = RunspaceFactory.CreateOutOfProcessRunspace(null, ppi))
+                using (var runspace = RunspaceFactory.CreateOutOfProcessRunspace(null, ppi))
                 {
-                    runspacex86.Open();
+                    runspace.Open();
                     using (PowerShell powerShellInstance = PowerShell.Create())
                     {
-                        powerShellInstance.Runspace = runspacex86;
+                        powerShellInstance.Runspace = runspace;
                         powerShellInstance.AddScript(string.Format("Import-Module '{0}" + @"\bin\MicrosoftDeploymentToolkit.psd1'", MdtBasicInfo.InstallLocation));
                         // Persistent deployment shares must be restored before Get-PSDrive can
                         // list them.
@@ -640,10 +639,10 @@ namespace EvteTo.BDD.TaskAction.common
         public static List<ComboBoxItem> InitSystemLocaleOption()
         {
             var data = new List<ComboBoxItem>();
-            foreach (var input in InputLanguage.InstalledInputLanguages)
+            foreach (InputLanguage input in InputLanguage.InstalledInputLanguages)
             {
                 // The culture's English name is shown and its name, e.g. "en-US", is stored.
-                data.Add(new ComboBoxItem(((InputLanguage)input).Culture.EnglishName, ((InputLanguage)input).Culture.Name));
+                data.Add(new ComboBoxItem(input.Culture.EnglishName, input.Culture.Name));
             }
             return data;
         }

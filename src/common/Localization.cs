@@ -84,22 +84,22 @@ namespace EvteTo.BDD.TaskAction.common
         /// </summary>
         public string GetFeatureName(string featureParent, string featureCode)
         {
-            var locaFeatureCode = string.Empty;
+            var resourceKey = string.Empty;
             if (SupportProduct.EvteToTools.ToString().Equals(_product))
             {
                 var featureNameMapping = SpecialFeatureCodeProcessForVmTools(featureCode, false);
-                locaFeatureCode = "_" + featureNameMapping.ToUpper();
+                resourceKey = "_" + featureNameMapping.ToUpper();
             }
             else if (SupportProduct.HorizonAgent.ToString().Equals(_product))
             {
                 var featureNameMapping = SpecialFeatureCodeProcessForHzAgent(featureCode, false);
                 // A mapped code that already starts with "_" is used as the whole key, e.g.
                 // "_TITLE_MEDIAPROVIDERPROXY".
-                locaFeatureCode = featureNameMapping.StartsWith("_") ? featureNameMapping.ToUpper() : "FEATURE_NAME_" + featureNameMapping.ToUpper();
+                resourceKey = featureNameMapping.StartsWith("_") ? featureNameMapping.ToUpper() : "FEATURE_NAME_" + featureNameMapping.ToUpper();
             }
             // The language is used as an element name, e.g. "de" or "zh-CN", and must exist under
             // FeatureTables.
-            return _xml.SelectSingleNode("/FeatureTables/" + _language + "/String[contains(@Id,'" + locaFeatureCode + "')]")?.InnerText;
+            return _xml.SelectSingleNode("/FeatureTables/" + _language + "/String[contains(@Id,'" + resourceKey + "')]")?.InnerText;
         }
 
         /// <summary>
@@ -108,18 +108,18 @@ namespace EvteTo.BDD.TaskAction.common
         /// </summary>
         public string GetFeatureDescription(string featureParent, string featureCode)
         {
-            var locaFeatureCode = string.Empty;
+            var resourceKey = string.Empty;
             if (SupportProduct.EvteToTools.ToString().Equals(_product))
             {
                 var featureNameMapping = SpecialFeatureCodeProcessForVmTools(featureCode, true);
-                locaFeatureCode = "_" + featureNameMapping.ToUpper() + "_DESC";
+                resourceKey = "_" + featureNameMapping.ToUpper() + "_DESC";
             }
             else if (SupportProduct.HorizonAgent.ToString().Equals(_product))
             {
                 var featureNameMapping = SpecialFeatureCodeProcessForHzAgent(featureCode, true);
-                locaFeatureCode = "FEATURE_DESC_" + featureNameMapping.ToUpper();
+                resourceKey = "FEATURE_DESC_" + featureNameMapping.ToUpper();
             }
-            return _xml.SelectSingleNode("/FeatureTables/" + _language + "/String[contains(@Id,'" + locaFeatureCode + "')]")?.InnerText;
+            return _xml.SelectSingleNode("/FeatureTables/" + _language + "/String[contains(@Id,'" + resourceKey + "')]")?.InnerText;
         }
 
         /// <summary>

@@ -31,12 +31,12 @@ namespace EvteTo.BDD.TaskAction.common
                 // Swapping syswow64 for sysnative makes a 32-bit host start 64-bit PowerShell.
                 applicationFilePath = applicationFilePath.ToLowerInvariant().Replace("\\syswow64\\", "\\sysnative\\");
                 ppi.Process.StartInfo.FileName = applicationFilePath;
-                using (var runspacex86 = RunspaceFactory.CreateOutOfProcessRunspace(null, ppi))
+                using (var runspace = RunspaceFactory.CreateOutOfProcessRunspace(null, ppi))
                 {
-                    runspacex86.Open();
+                    runspace.Open();
                     using (var powerShellInstance = PowerShell.Create())
                     {
-                        powerShellInstance.Runspace = runspacex86;
+                        powerShellInstance.Runspace = runspace;
                         powerShellInstance.AddScript(string.Format("Import-Module '{0}" + @"\bin\MicrosoftDeploymentToolkit.psd1'", InstallLocation));
                         powerShellInstance.AddScript("Restore-MDTPersistentDrive");
                         powerShellInstance.AddScript("Get-PSDrive -PSProvider MDTProvider");
