@@ -41,7 +41,7 @@ namespace EvteTo.BDD.TaskAction.forms
 
         #endregion
 
-        #region CONSTRCTER
+        #region CONSTRUCTORS
 
         /// <summary>
         /// support no Argument constructor for design mode

@@ -219,9 +219,9 @@ namespace EvteTo.BDD.TaskAction.forms
                         Name = element.Code
                     };
 
-                    System.Windows.Forms.ToolTip ToolTip1 = new System.Windows.Forms.ToolTip(components);
+                    ToolTip toolTip = new ToolTip(components);
                     string featureDescription = localization.GetFeatureDescription(element.Parent, element.Code) ?? element.Description ?? "";
-                    ToolTip1.SetToolTip(checkBox, featureDescription);
+                    toolTip.SetToolTip(checkBox, featureDescription);
 
                     // Audio and VMXNet start unchecked even when the installer selects them by
                     // default.
@@ -266,8 +266,8 @@ namespace EvteTo.BDD.TaskAction.forms
             this.Height = deviceDriverGroupBox.Height + toolboxGroupBox.Height + vmciGroupBox.Height + 20;
             // The device box sits below the toolbox box and the VMCI box below both. For example,
             // lastToolbox 80 puts the device box at y=245.
-            deviceDriverGroupBox.Location = new System.Drawing.Point(17, lastToolbox + 165);
-            vmciGroupBox.Location = new System.Drawing.Point(17, toolboxGroupBox.Height + deviceDriverGroupBox.Height + 160);
+            deviceDriverGroupBox.Location = new Point(17, lastToolbox + 165);
+            vmciGroupBox.Location = new Point(17, toolboxGroupBox.Height + deviceDriverGroupBox.Height + 160);
         }
 
         /// <summary>

@@ -96,14 +96,14 @@ namespace EvteTo.BDD.TaskAction.forms
             }
             // Only the installer's file name is stored, not its path, so the step keeps depending
             // on the installer's folder inside the deployment share.
-            PropertyManager["ExeInstaller"].StringValue = System.IO.Path.GetFileName(_exeInstaller);
-            PropertyManager["IP"].StringValue = (_installFeature.VDM_IP_PROTOCOL_USAGE);
-            PropertyManager["RDP"].StringValue = (_installFeature.RDP_CHOICE);
+            PropertyManager["ExeInstaller"].StringValue = Path.GetFileName(_exeInstaller);
+            PropertyManager["IP"].StringValue = _installFeature.VDM_IP_PROTOCOL_USAGE;
+            PropertyManager["RDP"].StringValue = _installFeature.RDP_CHOICE;
             // The two redirection flags are stored as "1" or "0"; the Load handler treats any
             // value other than "1", including a missing one, as unchecked.
-            PropertyManager["UNCPathRedirection"].StringValue = (_installFeature.ENABLE_UNC_REDIRECTION ? "1" : "0");
-            PropertyManager["URLContentRedirection"].StringValue = (_installFeature.URL_FILTERING_ENABLED ? "1" : "0");
-            PropertyManager["Feature"].StringValue = (GetInstallFeature());
+            PropertyManager["UNCPathRedirection"].StringValue = _installFeature.ENABLE_UNC_REDIRECTION ? "1" : "0";
+            PropertyManager["URLContentRedirection"].StringValue = _installFeature.URL_FILTERING_ENABLED ? "1" : "0";
+            PropertyManager["Feature"].StringValue = GetInstallFeature();
 
             return base.ApplyChanges(out errorControl, out showError);
         }
@@ -118,12 +118,10 @@ namespace EvteTo.BDD.TaskAction.forms
         }
         private void InitRdpComboBox()
         {
-            var enable = Message.Enable;
-            var disable = Message.Disable;
             CommonUtil.BindDataToComboBox(rdpComboBox, new List<ComboBoxItem>
             {
-                new ComboBoxItem(enable,"1"),
-                new ComboBoxItem(disable,"0"),
+                new ComboBoxItem(Message.Enable,"1"),
+                new ComboBoxItem(Message.Disable,"0"),
             });
         }
 
@@ -235,39 +233,39 @@ namespace EvteTo.BDD.TaskAction.forms
                     || item.Code.Equals("RDSH3D"))
                     continue;
 
-                CheckBox noUseableCheckBox = new CheckBox { AutoSize = false, Width = 330}; 
-                noUseableCheckBox.CheckAlign = System.Drawing.ContentAlignment.TopLeft;
-                noUseableCheckBox.TextAlign = System.Drawing.ContentAlignment.TopLeft;
+                CheckBox checkBox = new CheckBox { AutoSize = false, Width = 330}; 
+                checkBox.CheckAlign = System.Drawing.ContentAlignment.TopLeft;
+                checkBox.TextAlign = System.Drawing.ContentAlignment.TopLeft;
                 // GetInstallFeature reads the Tag to build the feature list, so the Tag must hold
                 // the MSI feature code.
-                noUseableCheckBox.Tag = item.Code;
+                checkBox.Tag = item.Code;
                 var nameInfo = translate.GetFeatureName(item.Parent, item.Code);
-                noUseableCheckBox.Text = nameInfo??item.Text;
+                checkBox.Text = nameInfo??item.Text;
                 // Labels of 60 characters or more get a taller, two-line box. Example: three short
                 // labels put y at 20+20+20+20 = 80, and the group box becomes 100 high.
-                noUseableCheckBox.Height = noUseableCheckBox.Text.Length >= 60 ? 34 : 20;
-                noUseableCheckBox.Name = item.Code;
-                noUseableCheckBox.AutoSize = false;
-                var tp = new ToolTip(components);
+                checkBox.Height = checkBox.Text.Length >= 60 ? 34 : 20;
+                checkBox.Name = item.Code;
+                checkBox.AutoSize = false;
+                var toolTip = new ToolTip(components);
                 var description = translate.GetFeatureDescription(item.Parent, item.Code);
-                tp.SetToolTip(noUseableCheckBox, description??item.Description??"");
+                toolTip.SetToolTip(checkBox, description??item.Description??"");
                 // Core is shown but cannot be unticked. Its checked state still comes from the
                 // installer's default or from the saved selection.
                 if (item.Code.Equals("Core"))
                 {
-                    noUseableCheckBox.Enabled = false;
+                    checkBox.Enabled = false;
                 }
                 if (item.IsSelectedByDefault())
                 {
-                    noUseableCheckBox.Checked = true;
+                    checkBox.Checked = true;
                 }
 
-                noUseableCheckBox.Location = new System.Drawing.Point(10, y);
-                y = y + noUseableCheckBox.Height;
+                checkBox.Location = new System.Drawing.Point(10, y);
+                y = y + checkBox.Height;
                 // The handler is attached after the default check is applied, so drawing the page
                 // does not mark it dirty.
-                noUseableCheckBox.CheckedChanged += SelectedValueChanged;
-                control.Add(noUseableCheckBox);
+                checkBox.CheckedChanged += SelectedValueChanged;
+                control.Add(checkBox);
             }
             // The page grows to fit the list; the constructor caps its height at 1040 and turns on
             // AutoScroll beyond that.
@@ -275,7 +273,7 @@ namespace EvteTo.BDD.TaskAction.forms
             this.Height = featureGroupBox.Height+20;
         }
 
-        private string ShortenHorizonFeatureTitile(string str)
+        private string ShortenHorizonFeatureTitle(string str)
         {
             if (str.Equals("EvteTo Virtualization Pack for Skype for Business"))
             {
@@ -317,9 +315,9 @@ namespace EvteTo.BDD.TaskAction.forms
             foreach (var control in featureGroupBox.Controls)
             {
                 //judgment CheckBox
-                if (control is CheckBox && (control as CheckBox).Checked)
+                if (control is CheckBox checkBox && checkBox.Checked)
                 {
-                    install.Append(",").Append((control as CheckBox).Tag);
+                    install.Append(",").Append(checkBox.Tag);
                 }
             }
             // RDP is not one of the feature checkboxes, so it is appended here from the combo box
